@@ -60,6 +60,7 @@ namespace UnityEngine
     public class Transform : Component
     {
         readonly List<Transform> children = new();
+
         public Transform parent
         {
             get;
