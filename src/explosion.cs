@@ -71,9 +71,9 @@ public class Explosion : MonoBehaviour
 
         _instanceCurrent.frontWheel.AddForce(new Vector3(0f, 5460f, 1200f) * Time.deltaTime, ForceMode.Impulse);
 
-        // Applied after the impulses, so the wheels then stay in their X plane.
-        _instanceCurrent.rearWheel.constraints = RigidbodyConstraints.FreezePositionX;
-        _instanceCurrent.frontWheel.constraints = RigidbodyConstraints.FreezePositionX;
+        // Applied after the impulses, so the wheels then stay in their X plane, still without spinning.
+        _instanceCurrent.rearWheel.constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezeRotation;
+        _instanceCurrent.frontWheel.constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezeRotation;
 
         AddExplosionFunctionCharacter();
     }

@@ -202,8 +202,9 @@ public class LevelTests : IDisposable
         Assert.True(mine.transform.GetChild(0).GetComponent<ParticleSystem>().isPlaying);
         Assert.Equal(new Vector3(0f, 3800f, 1200f) * 0.02f, fall.rearWheel.velocity);
         Assert.Equal(new Vector3(0f, 5460f, 1200f) * 0.02f, fall.frontWheel.velocity);
-        Assert.Equal(RigidbodyConstraints.FreezePositionX, fall.rearWheel.constraints);
-        Assert.Equal(RigidbodyConstraints.FreezePositionX, fall.frontWheel.constraints);
+        var frozen = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezeRotation;
+        Assert.Equal(frozen, fall.rearWheel.constraints);
+        Assert.Equal(frozen, fall.frontWheel.constraints);
         Assert.All(new[] { fall.bikeBody, fall.rearSuspension, fall.frontSuspension },
             part => Assert.Equal(RigidbodyConstraints.None, part.constraints));
         Assert.False(fall.originalCharacter.activeSelf);
