@@ -21,7 +21,7 @@ public class Explosion : MonoBehaviour
 
     void Start()
     {
-        explode = gameObject.transform.GetChild(0).transform.gameObject.GetComponent<ParticleSystem>();
+        explode = gameObject.transform.GetChild(0).gameObject.GetComponent<ParticleSystem>();
 
     }
 
@@ -111,9 +111,7 @@ public class Explosion : MonoBehaviour
 
     public void DisableMineObject()
     {
-        Transform mT = GetComponent<Transform>();
-
-        mT.gameObject.SetActive(false);
+        gameObject.SetActive(false);
 
 
     }
