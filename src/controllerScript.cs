@@ -35,7 +35,7 @@ public class ControllerScript : MonoBehaviour
     {
         // Depends on child order: the sixth child of the bike object must carry the Button used to
         // accelerate.
-        Accelerate = currentBikeObject.gameObject.transform.GetChild(5).gameObject.GetComponent<Button>();
+        Accelerate = currentBikeObject.transform.GetChild(5).gameObject.GetComponent<Button>();
 
     }
 }
